@@ -1,0 +1,176 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using Random = UnityEngine.Random;
+
+public class GameManager : MangerBase
+{
+    private GameState _gameState;
+    /// <summary>
+    /// The setter runs the state's side effects before storing the value, so during ChangeGameStae
+    /// gameState still holds the old state.
+    /// </summary>
+    public GameState gameState
+    {
+        get
+        {
+            return _gameState;
+        }
+        set
+        {
+            ChangeGameStae(value);
+            _gameState = value;
+        }
+    }
+
+    public GameObject[] enemyParfabs;
+    public Transform enemyParent;
+
+    public GameObject miniMapCircle;
+
+    public GameObject enemyInitTransform;
+    public bool gameInit = false;
+    public List<Vector3> initPosints = new List<Vector3>();
+    public int initenemyCount = 15;
+    public int enmeyMaxCount = 30;
+    public float enemyUpdataTime = 20f;
+    public void ChangeGameStae(GameState state)
+    {
+        switch (state)
+        {
+            case GameState.MainMenu:
+                // The menu pauses game time; GameInit, Battle and GameOver set it back to 1.
+                Time.timeScale = 0;
+                audioManager.BGMPlay("Menu-Music");
+                uiManager.ReleaseAllPanel();
+                playerManager.PlayerIdle();
+                cameraManager.SetCameraState(CameraState.Defaule);
+
+                uiManager.PushPanel<MainMenuView>("MainMenuView");
+
+                miniMapCircle.SetActive(false);
+                break;
+            case GameState.GameInit:
+                //次要敌人
+                if (gameInit)
+                {
+                    PlayerRandomPosition();
+                }
+                else
+                {
+                    enemyInitTransform.transform.Find("InitEnemy").gameObject.SetActive(true);
+                }
+                gameInit = true;
+
+                Time.timeScale = 1;
+                audioManager.BGMPlay("Day-Map-Music_1");
+                uiManager.ReleaseAllPanel();
+                playerManager.PlayerRest();
+                // Input stays off during the intro; Battle turns it back on.
+                inputManager.inputEnable = false;
+                uiManager.PushPanel<GamaPanelView>("GamePanelView");
+                playerDataManager.InitPlayerProperty();
+                cameraManager.SetCameraState(CameraState.GameStart);
+                facade.SendMessageCommand("SetRaycastBgState", true);
+
+
+                miniMapCircle.SetActive(true);
+                break;
+            case GameState.Battle:
+                audioManager.PlaySFX("Player - Start3");
+                Time.timeScale = 1;
+                playerManager.PlayerIdle();
+                // The first wave spawns only when 5 or fewer enemies remain.
+                if (enemyParent.childCount<=5)
+                {
+                    for (int i = 0; i < initenemyCount; i++)
+                    {
+                        RandowInsEnemy();
+                    }
+                }
+                facade.SendMessageCommand("SetRaycastBgState", false);
+                inputManager.inputEnable = true;
+                playerDataManager.SetInGame(true);
+                cameraManager.SetCameraState(CameraState.LookTarget);
+
+                miniMapCircle.SetActive(true);
+                break;
+            case GameState.GameOver:
+                Time.timeScale = 1;
+                uiManager.PushPanel<GameOverView>("GameOverView");
+                miniMapCircle.SetActive(false);
+                break;
+        }
+    }
+
+    public void Start()
+    {
+        enemyParent = GameObject.Find("EnemyPoint").transform;
+
+        //初始化位置
+        foreach (Transform item in GameObject.Find("ENV/InitPoint").transform)
+        {
+            initPosints.Add(item.position);
+        }
+
+        // Starts at once and repeats every 20 seconds; LoadEnemyPerfab spawns only during Battle
+        // and below the enemy limit.
+        InvokeRepeating("LoadEnemyPerfab",0,enemyUpdataTime);
+        miniMapCircle = GameObject.Find("MiniMapCircle");
+        gameState = GameState.MainMenu;
+        enemyInitTransform = GameObject.Find("InitEnemyPosition");
+    }
+
+    /// <summary>
+    /// 玩家随机初始化点
+    /// </summary>
+    public void PlayerRandomPosition()
+    {
+        // Throws if ENV/InitPoint has no children.
+        int randow = UnityEngine.Random.Range(0, initPosints.Count);
+        playerManager.playerObj.transform.position = initPosints[randow];
+        cameraManager.InitCameraPosition();
+    }
+
+    public void LoadEnemyPerfab()
+    {
+        // The enemy limit counts every child of EnemyPoint, including dead enemies still in the
+        // scene.
+        if (enemyParent.childCount >= enmeyMaxCount || gameState !=GameState.Battle)
+        {
+            return;
+        }
+        RandowInsEnemy();
+    }
+    public void RandowInsEnemy()
+    {
+        // With int arguments, Range returns 200 to 799.
+        float radmoX = UnityEngine.Random.Range(200,800);
+        float radmoZ = UnityEngine.Random.Range(200, 800);
+        Vector3 eulerAngle = new Vector3(radmoX, 100, radmoZ);
+
+        Vector3 forward = transform.TransformDirection(Vector3.down);
+        RaycastHit hit;
+        float Y;
+        // The ray starts at y = 100 and is only 1 unit long; on a miss the spawn height is 10.
+        if (Physics.Raycast(eulerAngle, forward, out hit, 1))
+        {
+            Debug.DrawLine(transform.position, hit.point, Color.red);
+            Y = hit.point.y+20;
+        }
+        else
+        {
+            Y = 10;
+        }
+        Vector3 pos = new Vector3(radmoX, Y,radmoZ);
+
+        // The prefabs are loaded from Resources the first time they are needed; an empty folder
+        // makes the index below throw.
+        if (enemyParfabs==null)
+        {
+            enemyParfabs = Resources.LoadAll<GameObject>("Prefab/Enemy");
+        }
+        GameObject enemy9= GameObject.Instantiate(enemyParfabs[UnityEngine.Random.Range(0, enemyParfabs.Length)],pos, Quaternion.identity);
+        enemy9.transform.SetParent(enemyParent);
+    }
+}

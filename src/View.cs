@@ -1,0 +1,15 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Framework;
+
+public class View : Framework.Base, Framework.IView
+{
+
+    /// <summary>
+    /// The default ignores every message; subclasses override it to react.
+    /// </summary>
+    public virtual void OnMessage(IMessage message)
+    {
+
+    }
+}
