@@ -51,11 +51,11 @@ public class EnemyManager : MangerBase
 
     public void InitFSMSystem()
     {
-        EnemyIdleState enemyIdleState = new EnemyIdleState((int)EnemyState.Idle, this);
-        EnemyChaseState enemyChaseState = new EnemyChaseState((int)EnemyState.Chase, this);
-        EnemyAttackState enemyAttackState = new EnemyAttackState((int)EnemyState.Attack, this);
+        EnemyIdleState enemyIdleState = new EnemyIdleState(EnemyStateConst.EnemyIdleState, this);
+        EnemyChaseState enemyChaseState = new EnemyChaseState(EnemyStateConst.EnemyChaseState, this);
+        EnemyAttackState enemyAttackState = new EnemyAttackState(EnemyStateConst.EnemyAttackState, this);
 
-        EnemyDeathState enemyDeathState = new EnemyDeathState((int)EnemyState.Death, this);
+        EnemyDeathState enemyDeathState = new EnemyDeathState(EnemyStateConst.EnemyDiethState, this);
 
         // Idle is the starting state; only these four states can be reached.
         enemyFSMSystem = new FSMSystem(enemyIdleState);
@@ -83,24 +83,24 @@ public class EnemyManager : MangerBase
     //闲置状态
     public void EnemyIdle()
     {
-        PerformTranslate((int)EnemyState.Idle);
+        PerformTranslate(EnemyStateConst.EnemyIdleState);
     }
     //追逐状态
     public void EnemyChase()
     {
-        PerformTranslate((int)EnemyState.Chase);
+        PerformTranslate(EnemyStateConst.EnemyChaseState);
     }
 
     //攻击状态
     public void EnemyAttack()
     {
-        PerformTranslate((int)EnemyState.Attack);
+        PerformTranslate(EnemyStateConst.EnemyAttackState);
     }
 
     //死亡状态
     public void EnemyDieth()
     {
-        PerformTranslate((int)EnemyState.Death);
+        PerformTranslate(EnemyStateConst.EnemyDiethState);
         // The rigidbody is destroyed so EnemyMove's null check stops movement; a trigger collider
         // stops it blocking the player.
         Destroy(mRigidboy);
@@ -183,9 +183,7 @@ public class EnemyManager : MangerBase
         switch (enemyType)
         {
             case EnemyType.Gentle:
-                // The Gentle type turns toward the sum of the two positions, not the offset used
-                // by Invasive.
-                transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation((playerModel.transform.position + transform.position)), rotateSpped * Time.deltaTime);
+                transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation((playerModel.transform.position - transform.position)), rotateSpped * Time.deltaTime);
                 break;
             case EnemyType.Invasive:
                 transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation((playerModel.transform.position - transform.position)), rotateSpped * Time.deltaTime);

@@ -11,7 +11,7 @@ public class GameOverView : APanelViewBase
     public void Awake()
     {
         Return_BTN = transform.Find("Return_BTN")?.GetComponent<Button>();
-        ReStart_BTN = transform.Find("ReStart_BTN ")?.GetComponent<Button>();
+        ReStart_BTN = transform.Find("ReStart_BTN")?.GetComponent<Button>();
     }
     void Start()
     {

@@ -142,7 +142,7 @@ public class PlayerDataManager : MangerBase
         SetSliderValue("HP", HP / playerData.hp_Max);
     }
 
-    public void SubHP(float Value)
+    public void SubHP(float Value = 10)
     {
         HP -= Value;
         if (HP < 0)

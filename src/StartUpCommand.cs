@@ -17,6 +17,7 @@ public class StartUpCommand : ControllerCommand
         facade.AddManager<PlayerDataManager>("PlayerDataManager");
         facade.AddManager<CameraManager>("CameraManager");
         facade.AddManager<AudioManager>("AudioManager");
+        facade.AddManager<TimerManager>("TimerManager");
         // GameManager is registered last; its Start runs the MainMenu state, which uses the
         // managers above.
         facade.AddManager<GameManager>("GameManager");
