@@ -192,7 +192,7 @@ namespace UnityEngine
         static Dictionary<string, string> values = new Dictionary<string, string>();
 
         internal static void Load() => values = File.Exists(path) ? JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(path)) : new Dictionary<string, string>();
-        internal static void Save() => File.WriteAllText(path, JsonSerializer.Serialize(values));
+        internal static void Save() => File.WriteAllText(path, JsonSerializer.Serialize(values, new JsonSerializerOptions { Encoder = System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping }));
         public static bool HasKey(string key) => values.ContainsKey(key);
         public static string GetString(string key) => values.TryGetValue(key, out string v) ? v : "";
         public static void SetString(string key, string value) => values[key] = value;
