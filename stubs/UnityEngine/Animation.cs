@@ -51,7 +51,6 @@ namespace UnityEngine
 
         public void ResetTrigger(string name) => triggers.Remove(name);
         public void SetFloat(string name, float value) => floats[name] = value;
-        public float GetFloat(string name) => floats.TryGetValue(name, out float v) ? v : 0;
 
         internal void Advance(float deltaTime)
         {

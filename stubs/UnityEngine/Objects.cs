@@ -50,7 +50,6 @@ namespace UnityEngine
         internal string[] layout;
         public int layer;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;
@@ -140,7 +139,6 @@ namespace UnityEngine
         Quaternion localRot = Quaternion.identity;
 
         public Vector3 localPosition { get => localPos; set => localPos = value; }
-        public Quaternion localRotation { get => localRot; set => localRot = value; }
 
         public Vector3 position
         {
