@@ -156,6 +156,10 @@ public static class Host
         return lines;
     }
 
+    /// <summary>The enemy's state: its state machine is private, so it is read by reflection.</summary>
+    public static string EnemyState(EnemyManager e) =>
+        ((FSMSystem)typeof(EnemyManager).GetField("enemyFSMSystem", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(e))?.currentState.GetType().Name;
+
     static void Look()
     {
         MainFacade facade = MainFacade.Instance;
@@ -169,8 +173,7 @@ public static class Host
         Console.WriteLine($"camera: {cameraManager.mCameraState} at {Camera.main.transform.position}");
         foreach (EnemyManager e in UnityEngine.Object.FindObjectsOfType<EnemyManager>())
         {
-            var fsm = (FSMSystem)typeof(EnemyManager).GetField("enemyFSMSystem", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(e);
-            Console.WriteLine($"enemy: {e.enemyType} {fsm?.currentState.GetType().Name} hp {e.hp} distance {Vector3.Distance(e.transform.position, p.position):F1}");
+            Console.WriteLine($"enemy: {e.enemyType} {EnemyState(e)} hp {e.hp} distance {Vector3.Distance(e.transform.position, p.position):F1}");
         }
     }
 }

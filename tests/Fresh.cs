@@ -75,6 +75,5 @@ public static class Fresh
         Assert.True(cond());
     }
 
-    public static string EnemyState(EnemyManager e) =>
-        ((FSMSystem)typeof(EnemyManager).GetField("enemyFSMSystem", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(e)).currentState.GetType().Name;
+    public static string EnemyState(EnemyManager e) => Host.EnemyState(e);
 }
