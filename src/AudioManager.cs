@@ -146,7 +146,11 @@ public class AudioManager : MangerBase
         //设置SFX时要改变多个sound！
         foreach (AudioSource ass in audioSources)
         {
-            ass.volume = value;
+            // The BGM source may be among them; it keeps bgVolume.
+            if (ass != audioBGM)
+            {
+                ass.volume = value;
+            }
         }
         sfxVolume = value;
     }

@@ -291,13 +291,13 @@ public class GamaPanelView : APanelViewBase
             case "VP":
                 VP_Slider.value = value;
                 // At or below 0.3, VPLow runs only when timm is 0 or 13. timm grows by one for
-                // each VP update received in that range.
+                // each VP update received in that range and starts again after 13.
                 if (value <= 0.3f)
                 {
                     if (timm == 0 || timm == 13)
                     {
                         UIAdPanelScirpt.Instance.VPLow();
-                        if (timm == 10)
+                        if (timm == 13)
                         {
                             timm = 0;
                         }
@@ -307,14 +307,14 @@ public class GamaPanelView : APanelViewBase
                 break;
             case "Thirsty":
                 Thirsty_Slider.value = value;
-                // Thirst works the same way with a 0.35 threshold, counts 0 or 12, and its own
-                // counter timm1.
+                // Thirst works the same way with a 0.35 threshold, counts 0 or 12 (starting again
+                // after 12), and its own counter timm1.
                 if (Thirsty_Slider.value <= 0.35f)
                 {
                     if (timm1 == 0 || timm1 == 12)
                     {
                         UIAdPanelScirpt.Instance.ThirstyLow();
-                        if (timm1 == 10)
+                        if (timm1 == 12)
                         {
                             timm1 = 0;
                         }

@@ -152,8 +152,8 @@ public class GameManager : MangerBase
         Vector3 forward = transform.TransformDirection(Vector3.down);
         RaycastHit hit;
         float Y;
-        // The ray starts at y = 100 and is only 1 unit long; on a miss the spawn height is 10.
-        if (Physics.Raycast(eulerAngle, forward, out hit, 1))
+        // The ray starts at y = 100 and has no length limit; on a miss the spawn height is 10.
+        if (Physics.Raycast(eulerAngle, forward, out hit))
         {
             Debug.DrawLine(transform.position, hit.point, Color.red);
             Y = hit.point.y+20;

@@ -386,6 +386,7 @@ public class JobTests
         Assert.Equal(0.4f, audio.GetComponent<AudioSource>().volume);
         Do("slide MainMenuView/AudioSettingPanel/SFX_Slider 0.3");
         Assert.Equal(0.3f, audio.sfxVolume);
+        Assert.Equal(0.4f, audio.GetComponent<AudioSource>().volume);
         Do("click MainMenuView/AudioSettingPanel/Back_BTN");
         Assert.All(audio.GetComponents<AudioSource>().Skip(1), s => Assert.Equal(0.3f, s.volume));
         Assert.True(Go("MainMenuView/MainMenuPanel").activeSelf);
