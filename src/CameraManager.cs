@@ -32,7 +32,7 @@ public class CameraManager : MangerBase
     /// Cached on first access; needs an object named "EyePoint" in the scene. Every camera state
     /// aims at this point.
     /// </summary>
-    public Transform kookTrans
+    public Transform lookTrans
     {
         get
         {
@@ -184,19 +184,19 @@ public class CameraManager : MangerBase
                 }
             });
         }
-        mCamera.transform.LookAt(kookTrans);
+        mCamera.transform.LookAt(lookTrans);
     }
 
     /// <summary>
     /// Moves at 2.5 units per second of game time. The callback fires on every frame within 0.001
     /// of the target, so the caller must clear its own flag inside the callback.
     /// </summary>
-    public void CameraAnimator(Vector3 targetPoint, Action down)
+    public void CameraAnimator(Vector3 targetPoint, Action done)
     {
         mCamera.transform.position = Vector3.MoveTowards(mCamera.transform.position, targetPoint, Time.deltaTime * 2.5f);
         if (Vector3.Distance(mCamera.transform.position, targetPoint) < 0.001f)
         {
-            down?.Invoke();
+            done?.Invoke();
         }
     }
 
@@ -223,7 +223,7 @@ public class CameraManager : MangerBase
         cameraPos.z = targetPos.z + tempRlat * Mathf.Sin(rot);                              //z
         cameraPos.y = targetPos.y + tempY;                                                  //y
         mCamera.transform.position = cameraPos;
-        mCamera.transform.LookAt(kookTrans);
+        mCamera.transform.LookAt(lookTrans);
         CameraRotate();
     }
     public Vector3 cameraPos;//相机中心
@@ -246,7 +246,7 @@ public class CameraManager : MangerBase
         {
             mCamera.transform.position = Vector3.MoveTowards(mCamera.transform.position, cameraTrans.position, Time.deltaTime * 8f);
         }
-        mCamera.transform.LookAt(kookTrans);
+        mCamera.transform.LookAt(lookTrans);
     }
 
     public void InitCameraPosition()

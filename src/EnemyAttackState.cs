@@ -12,14 +12,14 @@ class EnemyAttackState : CharacterFSMState<EnemyManager>
         base.DoBeforeEntering();
         owner.mAnimator.SetTrigger("Attack");
         // Starts repeated AttackPlayer calls; the leaving step must cancel them or damage goes on.
-        owner.AttackStatae(true);
+        owner.AttackState(true);
     }
 
     public override void DoBeforeLeaving()
     {
         base.DoBeforeLeaving();
         owner.mAnimator.ResetTrigger("Attack");
-        owner.AttackStatae(false);
+        owner.AttackState(false);
     }
 
     public override void Update()

@@ -10,7 +10,7 @@ class EnemyDeathState : CharacterFSMState<EnemyManager>
     public override void DoBeforeEntering()
     {
         base.DoBeforeEntering();
-        // The rigidbody and collider are changed by EnemyDieth, not here.
+        // The rigidbody and collider are changed by EnemyDeath, not here.
         owner.audioManager.PlaySFX("Mammoth-Death");
         owner.mAnimator.SetTrigger("Death");
     }

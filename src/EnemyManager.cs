@@ -22,7 +22,7 @@ public class EnemyManager : MangerBase
     private GameObject enemyModel;
 
     public float hp = 100f;
-    private Rigidbody mRigidboy;
+    private Rigidbody mRigidbody;
     private Vector3 movingDirect;
 
     public EnemyType enemyType;
@@ -31,7 +31,7 @@ public class EnemyManager : MangerBase
     public Slider hpSlider;
     public void Awake()
     {
-        mRigidboy = transform.GetComponent<Rigidbody>();
+        mRigidbody = transform.GetComponent<Rigidbody>();
         // The model must be child 0 and carry the Animator; movement uses the model's forward
         // direction.
         enemyModel = transform.GetChild(0).gameObject;
@@ -55,7 +55,7 @@ public class EnemyManager : MangerBase
         EnemyChaseState enemyChaseState = new EnemyChaseState(EnemyStateConst.EnemyChaseState, this);
         EnemyAttackState enemyAttackState = new EnemyAttackState(EnemyStateConst.EnemyAttackState, this);
 
-        EnemyDeathState enemyDeathState = new EnemyDeathState(EnemyStateConst.EnemyDiethState, this);
+        EnemyDeathState enemyDeathState = new EnemyDeathState(EnemyStateConst.EnemyDeathState, this);
 
         // Idle is the starting state; only these four states can be reached.
         enemyFSMSystem = new FSMSystem(enemyIdleState);
@@ -98,12 +98,12 @@ public class EnemyManager : MangerBase
     }
 
     //死亡状态
-    public void EnemyDieth()
+    public void EnemyDeath()
     {
-        PerformTranslate(EnemyStateConst.EnemyDiethState);
+        PerformTranslate(EnemyStateConst.EnemyDeathState);
         // The rigidbody is destroyed so EnemyMove's null check stops movement; a trigger collider
         // stops it blocking the player.
-        Destroy(mRigidboy);
+        Destroy(mRigidbody);
         GetComponent<BoxCollider>().isTrigger = true;
         // Rewards are given only when both managers exist.
         if (playerManager == null || playerDataManager==null)
@@ -162,19 +162,19 @@ public class EnemyManager : MangerBase
     #endregion
 
 
-    public void EnemyMove(float walkSpped = 5f)
+    public void EnemyMove(float walkSpeed = 5f)
     {
-        if (mRigidboy == null)
+        if (mRigidbody == null)
         {
             return;
         } 
         // Keeps the rigidbody's vertical speed so gravity still acts; 5 units per second along the
         // model's forward direction.
-        movingDirect = enemyModel.transform.forward * walkSpped;
-        mRigidboy.velocity = new Vector3(movingDirect.x, mRigidboy.velocity.y, movingDirect.z);
+        movingDirect = enemyModel.transform.forward * walkSpeed;
+        mRigidbody.velocity = new Vector3(movingDirect.x, mRigidbody.velocity.y, movingDirect.z);
     }
 
-    public void EnemyRotate(float rotateSpped=8f)
+    public void EnemyRotate(float rotateSpeed=8f)
     {
         if (playerModel==null || playerManager.PlayerIsDeath())
         {
@@ -183,10 +183,10 @@ public class EnemyManager : MangerBase
         switch (enemyType)
         {
             case EnemyType.Gentle:
-                transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation((playerModel.transform.position - transform.position)), rotateSpped * Time.deltaTime);
+                transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation((playerModel.transform.position - transform.position)), rotateSpeed * Time.deltaTime);
                 break;
             case EnemyType.Invasive:
-                transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation((playerModel.transform.position - transform.position)), rotateSpped * Time.deltaTime);
+                transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation((playerModel.transform.position - transform.position)), rotateSpeed * Time.deltaTime);
                 break;
         }
     }
@@ -198,14 +198,14 @@ public class EnemyManager : MangerBase
         hpSlider.value = hp / tempHP;
         if (hp <= 0)
         {
-            // Any hit at hp <= 0 calls EnemyDieth again, so rewards repeat if damage continues
+            // Any hit at hp <= 0 calls EnemyDeath again, so rewards repeat if damage continues
             // after death.
-            EnemyDieth();
+            EnemyDeath();
             hpSlider.gameObject.SetActive(false);
         }
     }
 
-    public void AttackStatae(bool state)
+    public void AttackState(bool state)
     {
         if (state)
         {

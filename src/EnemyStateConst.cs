@@ -14,5 +14,5 @@ public class EnemyStateConst
     public const int EnemyHitUpState = 5;//敌人受击后空中状态
     public const int EnemyEatingState = 6;//敌人吃状态
     public const int EnemyRoaringState = 7;//敌人吼叫状态
-    public const int EnemyDiethState = 8;//敌人死亡状态
+    public const int EnemyDeathState = 8;//敌人死亡状态
 }

@@ -4,14 +4,14 @@ using System.Collections.Generic;
 public class FSMSystem
 {
     public Dictionary<int, FSMState> statesDict = new Dictionary<int, FSMState>();//状态池
-    public FSMState prviousState; //前一个状态，可能用于 返回前一个状态
+    public FSMState previousState; //前一个状态，可能用于 返回前一个状态
     public FSMState currentState; //当前我所在的状态，只有当前状态，我才能转移出去
 
     
     public FSMSystem(FSMState state)
     {
         //添加初始状态
-        prviousState = null;
+        previousState = null;
         currentState = state;
         statesDict = new Dictionary<int, FSMState>();
         AddState(currentState);
@@ -62,7 +62,7 @@ public class FSMSystem
         // During DoBeforeLeaving currentState is still the old state; during DoBeforeEntering it
         // is already the new one.
         currentState.DoBeforeLeaving();
-        prviousState = currentState;
+        previousState = currentState;
         currentState = statesDict[id];
         currentState.DoBeforeEntering();
 

@@ -22,18 +22,18 @@ public class GamaPanelView : APanelViewBase
 
     public Button Attack_BTN;
     public Button Through_BTN;
-    private bool isClcikThrough_BTN =true;
+    private bool isClickThrough_BTN =true;
     public Button Jump_BTN;
     public Button Unknow_BTN;
 
     public Button Pickup_BTN;
     public Button Discard_BTN;
     public Slider Eat_Slider;
-    private bool isPaserEatBtn=false;
+    private bool isPressEatBtn=false;
     public GameObject Eat_BTN;
 
     public GameObject Drinking_BTN;
-    private bool isPaserDrinkingBtn = false;
+    private bool isPressDrinkingBtn = false;
     public GameObject RayCastBg;
 
     public Button Exit_BTN;
@@ -153,7 +153,7 @@ public class GamaPanelView : APanelViewBase
         Through_BTN?.onClick.AddListener(Through_BTNOnClick);
         Unknow_BTN?.onClick.AddListener(Unknow_BTNOnClick);
 
-        Pickup_BTN?.onClick.AddListener(Pickup_BTNBTNOnClick);
+        Pickup_BTN?.onClick.AddListener(Pickup_BTNOnClick);
         Discard_BTN?.onClick.AddListener(Discard_BTNOnClick);
         Exit_BTN?.onClick.AddListener(Exit_BTNOnClick);
 
@@ -170,28 +170,28 @@ public class GamaPanelView : APanelViewBase
     }
     public void Update()
     {
-        if (isPaserDrinkingBtn)
+        if (isPressDrinkingBtn)
         {
             // While drink is held, AddVP gets 10 per second; at 30 fps that is about 0.33 per
             // frame.
             playerDataManager.AddVP(10*Time.deltaTime);
         }
-        if (isPaserEatBtn)
+        if (isPressEatBtn)
         {
             // The eat slider gains 1 per second of hold. With a 0 to 1 range, a meal takes about
             // 0.99 s.
             Eat_Slider.value += Time.deltaTime;
             // On completion the slider and flag are reset and all food buttons are hidden before
-            // PlayerEatDown runs.
+            // PlayerEatDone runs.
             if (Eat_Slider.value > 0.99f)
             {
                 Eat_Slider.value = 0;
-                isPaserEatBtn = false;
+                isPressEatBtn = false;
                 ButtonStateInit();
-                playerManager.PlayerEatDown();
+                playerManager.PlayerEatDone();
             }
         }
-        if (!isClcikThrough_BTN)
+        if (!isClickThrough_BTN)
         {
             // Teleport cooldown: the fill gains 0.08 per second, so going from 0 to the 0.98
             // cutoff takes about 12.25 s. Because it uses Time.deltaTime, it does not advance
@@ -202,7 +202,7 @@ public class GamaPanelView : APanelViewBase
                 // The fill snaps to full so the button shows a complete circle once it is ready
                 // again.
                 Through_BTN.GetComponent<Image>().fillAmount = 1;
-                isClcikThrough_BTN = true;
+                isClickThrough_BTN = true;
             }
         }
     }
@@ -233,10 +233,10 @@ public class GamaPanelView : APanelViewBase
     {
         // The flag is cleared here and set again only by Update when the fill is back. This blocks
         // repeat teleports during the cooldown.
-        if (isClcikThrough_BTN)
+        if (isClickThrough_BTN)
         {
             audioManager.PlaySFX("Portal-Sound");
-            isClcikThrough_BTN = false;
+            isClickThrough_BTN = false;
             Through_BTN.GetComponent<Image>().fillAmount = 0;
             gameManager.PlayerRandomPosition();
         }      
@@ -245,7 +245,7 @@ public class GamaPanelView : APanelViewBase
     { 
         
     }
-    public void Pickup_BTNBTNOnClick()
+    public void Pickup_BTNOnClick()
     {
         audioManager.PlaySFX("Player-Food-Pickup");
         playerManager.PlayerPickup();
@@ -258,7 +258,7 @@ public class GamaPanelView : APanelViewBase
     public void Discard_BTNOnClick()
     {
         audioManager.PlaySFX("Player-Food-Drop");
-        playerManager.PlayeuDiscard();
+        playerManager.PlayerDiscard();
         SetDiscard_BTNState(false);
     }
 
@@ -339,29 +339,29 @@ public class GamaPanelView : APanelViewBase
         audioManager.PlaySFX("Eat-Sound");
         playerManager.PlayerEating();
         // Eat progress advances in Update only while this flag is true.
-        isPaserEatBtn = true;
+        isPressEatBtn = true;
     }
     public void Eat_BTNOnPointerUp(BaseEventData data)
     {
         // Releasing early discards progress, so the next hold starts from 0.
         Eat_Slider.value = 0;
         playerManager.PlayerIdle();
-        isPaserEatBtn = false;
+        isPressEatBtn = false;
     }
 
     public void Drinking_BTNOnPointerDown(BaseEventData data)
     {
         audioManager.PlaySFX("Drink-Sound"); 
         playerManager.PlayerEating();
-        isPaserDrinkingBtn = true;
+        isPressDrinkingBtn = true;
         // Starting to drink stops any eat hold from advancing.
-        isPaserEatBtn = false;
+        isPressEatBtn = false;
     }
     public void Drinking_BTNPointerUp(BaseEventData data)
     {
         Eat_Slider.value = 0;
         playerManager.PlayerIdle();
-        isPaserDrinkingBtn = false;
+        isPressDrinkingBtn = false;
     }
 
     public void SetRaycastBgState(bool state)

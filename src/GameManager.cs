@@ -7,7 +7,7 @@ public class GameManager : MangerBase
 {
     private GameState _gameState;
     /// <summary>
-    /// The setter runs the state's side effects before storing the value, so during ChangeGameStae
+    /// The setter runs the state's side effects before storing the value, so during ChangeGameState
     /// gameState still holds the old state.
     /// </summary>
     public GameState gameState
@@ -18,23 +18,23 @@ public class GameManager : MangerBase
         }
         set
         {
-            ChangeGameStae(value);
+            ChangeGameState(value);
             _gameState = value;
         }
     }
 
-    public GameObject[] enemyParfabs;
+    public GameObject[] enemyPrefabs;
     public Transform enemyParent;
 
     public GameObject miniMapCircle;
 
     public GameObject enemyInitTransform;
     public bool gameInit = false;
-    public List<Vector3> initPosints = new List<Vector3>();
-    public int initenemyCount = 15;
-    public int enmeyMaxCount = 30;
-    public float enemyUpdataTime = 20f;
-    public void ChangeGameStae(GameState state)
+    public List<Vector3> initPoints = new List<Vector3>();
+    public int initEnemyCount = 15;
+    public int enemyMaxCount = 30;
+    public float enemyUpdateTime = 20f;
+    public void ChangeGameState(GameState state)
     {
         switch (state)
         {
@@ -83,9 +83,9 @@ public class GameManager : MangerBase
                 // The first wave spawns only when 5 or fewer enemies remain.
                 if (enemyParent.childCount<=5)
                 {
-                    for (int i = 0; i < initenemyCount; i++)
+                    for (int i = 0; i < initEnemyCount; i++)
                     {
-                        RandowInsEnemy();
+                        RandomInsEnemy();
                     }
                 }
                 facade.SendMessageCommand("SetRaycastBgState", false);
@@ -110,12 +110,12 @@ public class GameManager : MangerBase
         //初始化位置
         foreach (Transform item in GameObject.Find("ENV/InitPoint").transform)
         {
-            initPosints.Add(item.position);
+            initPoints.Add(item.position);
         }
 
-        // Starts at once and repeats every 20 seconds; LoadEnemyPerfab spawns only during Battle
+        // Starts at once and repeats every 20 seconds; LoadEnemyPrefab spawns only during Battle
         // and below the enemy limit.
-        InvokeRepeating("LoadEnemyPerfab",0,enemyUpdataTime);
+        InvokeRepeating("LoadEnemyPrefab",0,enemyUpdateTime);
         miniMapCircle = GameObject.Find("MiniMapCircle");
         gameState = GameState.MainMenu;
         enemyInitTransform = GameObject.Find("InitEnemyPosition");
@@ -127,33 +127,33 @@ public class GameManager : MangerBase
     public void PlayerRandomPosition()
     {
         // Throws if ENV/InitPoint has no children.
-        int randow = UnityEngine.Random.Range(0, initPosints.Count);
-        playerManager.playerObj.transform.position = initPosints[randow];
+        int index = UnityEngine.Random.Range(0, initPoints.Count);
+        playerManager.playerObj.transform.position = initPoints[index];
         cameraManager.InitCameraPosition();
     }
 
-    public void LoadEnemyPerfab()
+    public void LoadEnemyPrefab()
     {
         // The enemy limit counts every child of EnemyPoint, including dead enemies still in the
         // scene.
-        if (enemyParent.childCount >= enmeyMaxCount || gameState !=GameState.Battle)
+        if (enemyParent.childCount >= enemyMaxCount || gameState !=GameState.Battle)
         {
             return;
         }
-        RandowInsEnemy();
+        RandomInsEnemy();
     }
-    public void RandowInsEnemy()
+    public void RandomInsEnemy()
     {
         // With int arguments, Range returns 200 to 799.
-        float radmoX = UnityEngine.Random.Range(200,800);
-        float radmoZ = UnityEngine.Random.Range(200, 800);
-        Vector3 eulerAngle = new Vector3(radmoX, 100, radmoZ);
+        float randomX = UnityEngine.Random.Range(200,800);
+        float randomZ = UnityEngine.Random.Range(200, 800);
+        Vector3 origin = new Vector3(randomX, 100, randomZ);
 
-        Vector3 forward = transform.TransformDirection(Vector3.down);
+        Vector3 down = transform.TransformDirection(Vector3.down);
         RaycastHit hit;
         float Y;
         // The ray starts at y = 100 and has no length limit; on a miss the spawn height is 10.
-        if (Physics.Raycast(eulerAngle, forward, out hit))
+        if (Physics.Raycast(origin, down, out hit))
         {
             Debug.DrawLine(transform.position, hit.point, Color.red);
             Y = hit.point.y+20;
@@ -162,15 +162,15 @@ public class GameManager : MangerBase
         {
             Y = 10;
         }
-        Vector3 pos = new Vector3(radmoX, Y,radmoZ);
+        Vector3 pos = new Vector3(randomX, Y,randomZ);
 
         // The prefabs are loaded from Resources the first time they are needed; an empty folder
         // makes the index below throw.
-        if (enemyParfabs==null)
+        if (enemyPrefabs==null)
         {
-            enemyParfabs = Resources.LoadAll<GameObject>("Prefab/Enemy");
+            enemyPrefabs = Resources.LoadAll<GameObject>("Prefab/Enemy");
         }
-        GameObject enemy9= GameObject.Instantiate(enemyParfabs[UnityEngine.Random.Range(0, enemyParfabs.Length)],pos, Quaternion.identity);
-        enemy9.transform.SetParent(enemyParent);
+        GameObject enemy= GameObject.Instantiate(enemyPrefabs[UnityEngine.Random.Range(0, enemyPrefabs.Length)],pos, Quaternion.identity);
+        enemy.transform.SetParent(enemyParent);
     }
 }

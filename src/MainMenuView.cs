@@ -138,9 +138,9 @@ public class MainMenuView : APanelViewBase
     /// </summary>
     public void SetUpgradesValue()
     {
-        Strength_Slider.value = playerDataManager.GetStrengthRotio();
-        Attack_Slider.value = playerDataManager.GetAttackRotio();
-        Stamina_Slider.value = playerDataManager.GetStaminaRotio();
+        Strength_Slider.value = playerDataManager.GetStrengthRatio();
+        Attack_Slider.value = playerDataManager.GetAttackRatio();
+        Stamina_Slider.value = playerDataManager.GetStaminaRatio();
         StrengthText.text = playerDataManager.GetStrengthPoints().ToString();
         AttackText.text = playerDataManager.GetAttackPoints().ToString();
         StaminaText.text = playerDataManager.GetStaminaPoints().ToString();

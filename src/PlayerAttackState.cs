@@ -5,13 +5,13 @@ using UnityEngine;
 /// </summary>
 class PlayerAttackState : CharacterFSMState<PlayerManager>
 {
-    private bool currentAttactModel;
+    private bool currentAttackModel;
     public PlayerAttackState(int id, PlayerManager pm) : base(id, pm) { }
 
     public override void DoBeforeEntering()
     {
         base.DoBeforeEntering();
-        SetAttactModel();
+        SetAttackModel();
     }
 
     public override void DoBeforeLeaving()
@@ -22,12 +22,12 @@ class PlayerAttackState : CharacterFSMState<PlayerManager>
         owner.mAnimator.ResetTrigger("AttackPaw");
     }
 
-    public void SetAttactModel()
+    public void SetAttackModel()
     {
         owner.audioManager.PlaySFX("Player-Attack");
         // Toggled before use, so the first attack plays "Attack" and the next one "AttackPaw".
-        currentAttactModel = !currentAttactModel;
-        if (currentAttactModel)
+        currentAttackModel = !currentAttackModel;
+        if (currentAttackModel)
         {
             owner.mAnimator.SetTrigger("Attack");
         }

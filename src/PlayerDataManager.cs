@@ -284,17 +284,17 @@ public class PlayerDataManager : MangerBase
 /// 强化相关
 //==================================================================================================
 ///
-    public float GetStrengthRotio()
+    public float GetStrengthRatio()
     {
         return playerData.strengthUI / playerData.strengthUI_Max;
     }
 
-    public float GetAttackRotio()
+    public float GetAttackRatio()
     {
         return playerData.attackUI / playerData.attackUI_Max;
     }
 
-    public float GetStaminaRotio()
+    public float GetStaminaRatio()
     {
         return playerData.staminaUI / playerData.staminaPowerUI_Max;
     }

@@ -45,12 +45,12 @@ public class PlayerManager : MangerBase
     /// <summary>
     /// 刚体组件
     /// </summary>
-    public Rigidbody mRigidboy;
+    public Rigidbody mRigidbody;
 
     private GameObject _playerObj;
     public Collider _currentCollider;
     public Transform defaultColliderParent;
-    public bool isTackWay;
+    public bool isTakeAway;
 
     private Vector3 movingDirect;
     /// <summary>
@@ -59,7 +59,7 @@ public class PlayerManager : MangerBase
     /// </summary>
     public void SetCurrentCollider(Collider value)
     {
-        if (isTackWay)
+        if (isTakeAway)
         {
             return;
         }
@@ -94,14 +94,14 @@ public class PlayerManager : MangerBase
             defaultColliderParent = _currentCollider.transform.parent;
             _currentCollider.transform.SetParent(pickupPointTrans);
         }
-        isTackWay = true;
+        isTakeAway = true;
     }
     /// <summary>
     /// 丢弃
     /// </summary>
-    public void PlayeuDiscard()
+    public void PlayerDiscard()
     {
-        isTackWay = false;
+        isTakeAway = false;
         if (_currentCollider != null)
         {
             _currentCollider.transform.SetParent(defaultColliderParent);
@@ -117,7 +117,7 @@ public class PlayerManager : MangerBase
         // named "PickupPoint".
         characterModel = playerObj.transform.GetChild(0).gameObject;
         mAnimator = characterModel.GetComponent<Animator>();
-        mRigidboy = playerObj.GetComponent<Rigidbody>();
+        mRigidbody = playerObj.GetComponent<Rigidbody>();
 
         // Components are added at runtime here, not placed on the prefab.
         characterModel.AddComponent<PlayerAnimatorEvent>();
@@ -287,21 +287,21 @@ public class PlayerManager : MangerBase
     /// <summary>
     /// 角色行走
     /// </summary>
-    /// <param name="walkSpped"></param>
-    public void PlayerMove(float walkSpped = 8.0f)
+    /// <param name="walkSpeed"></param>
+    public void PlayerMove(float walkSpeed = 8.0f)
     {
         // Speed is applied only while forward or back is held; otherwise horizontal velocity is
         // set to zero.
-        movingDirect = inputManager.verticalValue * characterModel.transform.forward * walkSpped * (inputManager.isForward || inputManager.isBack ? 1 : 0);
+        movingDirect = inputManager.verticalValue * characterModel.transform.forward * walkSpeed * (inputManager.isForward || inputManager.isBack ? 1 : 0);
         // Vertical velocity is kept so gravity and jumps are not cancelled.
-        mRigidboy.velocity = new Vector3(movingDirect.x, mRigidboy.velocity.y, movingDirect.z);
+        mRigidbody.velocity = new Vector3(movingDirect.x, mRigidbody.velocity.y, movingDirect.z);
     }
 
-    public void PlayerEatDown()
+    public void PlayerEatDone()
     {
         audioManager.PlaySFX("Food-Eaten-Completely");
         PlayerIdle();
-        if (!isTackWay)
+        if (!isTakeAway)
         {
             if (_currentCollider != null)
             {

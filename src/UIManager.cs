@@ -10,7 +10,7 @@ using UnityEngine.Rendering;
 public class UIManager
 {
     private string uiRootName = "UIRoot";
-    private string uiResorucePath = "UI/";
+    private string uiResourcePath = "UI/";
     public Dictionary<string, APanelViewBase> panelDict = new Dictionary<string, APanelViewBase>();
 
     public Stack<APanelViewBase> panelStack;
@@ -27,7 +27,7 @@ public class UIManager
         var root = GameObject.Find(uiRootName);    
         if (null ==root)
         {
-            root = GameObject.Instantiate(Resources.Load<GameObject>(uiResorucePath + uiRootName));
+            root = GameObject.Instantiate(Resources.Load<GameObject>(uiResourcePath + uiRootName));
         }
         uiRootView = root.transform;
     }
@@ -108,7 +108,7 @@ public class UIManager
     public APanelViewBase LoadPanel<T>(string name) where T : APanelViewBase
     {
         // Prefab path is "UI/" plus the panel name; the component of type T is added, not found.
-        var go = UnityEngine.GameObject.Instantiate(Resources.Load<GameObject>(uiResorucePath + name));
+        var go = UnityEngine.GameObject.Instantiate(Resources.Load<GameObject>(uiResourcePath + name));
         var panel = go.AddComponent<T>();
         go.transform.SetParent(uiRootView, false);
 

@@ -67,7 +67,7 @@ public class JobTests
         Data.HP = Data.VP = Data.Thirsty = 10000;
         Do("wait 20");
         Assert.Equal(16, enemies.childCount);
-        Game.enmeyMaxCount = 16;
+        Game.enemyMaxCount = 16;
         Do("wait 20");
         Assert.Equal(16, enemies.childCount);
         Assert.Equal(1, Time.timeScale);
@@ -269,7 +269,7 @@ public class JobTests
         Image fill = Panel.Through_BTN.GetComponent<Image>();
         Assert.Contains("Sound: Portal-Sound", Out("click " + Skill + "Through_BTN"));
         Vector3 at = Player.playerObj.transform.position;
-        Assert.Contains(at, Game.initPosints);
+        Assert.Contains(at, Game.initPoints);
         Assert.Equal(Cam.cameraTrans.position, Camera.main.transform.position);
         Assert.True(fill.fillAmount < 0.01f);
         Do("wait 6");
@@ -307,7 +307,7 @@ public class JobTests
         Assert.IsType<GameOverView>(Top);
         Do("wait 0.5", "click GameOverView/ReStart_BTN");
         Assert.Equal(GameState.GameInit, Game.gameState);
-        Assert.Contains(Player.playerObj.transform.position, Game.initPosints);
+        Assert.Contains(Player.playerObj.transform.position, Game.initPoints);
         Do("wait 4.5");
         Assert.Equal(GameState.Battle, Game.gameState);
         Data.SubStamina(100);

@@ -44,11 +44,11 @@ public class RuleTests
         Assert.Same(a, fsm.currentState);
         fsm.PerformTranslate(1);
         Assert.Empty(log);
-        Assert.Null(fsm.prviousState);
+        Assert.Null(fsm.previousState);
 
         fsm.PerformTranslate(2);
         Assert.Equal(new[] { "leave 1 at 1", "enter 2 at 2" }, log);
-        Assert.Same(a, fsm.prviousState);
+        Assert.Same(a, fsm.previousState);
         Assert.Same(b, fsm.currentState);
     }
 
