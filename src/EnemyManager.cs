@@ -46,7 +46,7 @@ public class EnemyManager : MangerBase
     {
         InitFSMSystem();
         // Every 4 seconds, starting after 4, it checks whether the enemy has fallen off the map.
-        InvokeRepeating("PlayerCheckPosition", 4, 4f);
+        InvokeRepeating("EnemyCheckPosition", 4, 4f);
     }
 
     public void InitFSMSystem()
@@ -117,7 +117,7 @@ public class EnemyManager : MangerBase
 
         playerDataManager.AddHP();
         // This sets a flag on the ad panel singleton; it must exist or this throws.
-        UIAdPanelScirpt.Instance.timm2 = true;
+        UIAdPanelScirpt.Instance.hpLowEnable = true;
         playerDataManager.AddEmpirical(700f);
         playerDataManager.AddAdventurePoints(210f);
     }
@@ -222,7 +222,7 @@ public class EnemyManager : MangerBase
         playerDataManager.SubHP();
     }
 
-    public void PlayerCheckPosition()
+    public void EnemyCheckPosition()
     {
         // Below y = -100 the enemy counts as fallen and is removed.
         if (transform.position.y<-100)

@@ -278,9 +278,9 @@ public class GamaPanelView : APanelViewBase
         {
             case "HP":
                 HP_Slider.value = value;
-                // The low-HP ad runs only while the ad panel's timm2 flag is set. GameOverView
-                // sets it to true when returning to the menu.
-                if (value<=0.5f&&UIAdPanelScirpt.Instance.timm2)
+                // The low-HP ad runs only while the ad panel's hpLowEnable flag is set.
+                // GameOverView sets it to true when returning to the menu.
+                if (value<=0.5f&&UIAdPanelScirpt.Instance.hpLowEnable)
                 {
                     UIAdPanelScirpt.Instance.HPLow();
                 }
@@ -290,36 +290,36 @@ public class GamaPanelView : APanelViewBase
                 break;
             case "VP":
                 VP_Slider.value = value;
-                // At or below 0.3, VPLow runs only when timm is 0 or 13. timm grows by one for
-                // each VP update received in that range and starts again after 13.
+                // At or below 0.3, VPLow runs only when vpLowCount is 0 or 13. vpLowCount grows
+                // by one for each VP update received in that range and starts again after 13.
                 if (value <= 0.3f)
                 {
-                    if (timm == 0 || timm == 13)
+                    if (vpLowCount == 0 || vpLowCount == 13)
                     {
                         UIAdPanelScirpt.Instance.VPLow();
-                        if (timm == 13)
+                        if (vpLowCount == 13)
                         {
-                            timm = 0;
+                            vpLowCount = 0;
                         }
                     }
-                    timm++;
+                    vpLowCount++;
                 }
                 break;
             case "Thirsty":
                 Thirsty_Slider.value = value;
                 // Thirst works the same way with a 0.35 threshold, counts 0 or 12 (starting again
-                // after 12), and its own counter timm1.
+                // after 12), and its own counter thirstyLowCount.
                 if (Thirsty_Slider.value <= 0.35f)
                 {
-                    if (timm1 == 0 || timm1 == 12)
+                    if (thirstyLowCount == 0 || thirstyLowCount == 12)
                     {
                         UIAdPanelScirpt.Instance.ThirstyLow();
-                        if (timm1 == 12)
+                        if (thirstyLowCount == 12)
                         {
-                            timm1 = 0;
+                            thirstyLowCount = 0;
                         }
                     }
-                    timm1++;
+                    thirstyLowCount++;
                 }
                 break;
             case "Empirical":
@@ -331,9 +331,8 @@ public class GamaPanelView : APanelViewBase
             default:  break;
         }
     }
-    private int timm;
-    private int timm1;
-    private int timm2;
+    private int vpLowCount;
+    private int thirstyLowCount;
     public void Eat_BTNOnPointerDown(BaseEventData data)
     {
         audioManager.PlaySFX("Eat-Sound");

@@ -29,10 +29,10 @@ public class GameOverView : APanelViewBase
     public void Return_BTNOnClick()
     {
         PlayerOnClickAudio();
-        // Clears the death flag and re-arms timm2, which GamaPanelView checks before showing the
-        // low-HP ad.
+        // Clears the death flag and re-arms hpLowEnable, which GamaPanelView checks before
+        // showing the low-HP ad.
         UIAdPanelScirpt.Instance.deathflag = false;
-        UIAdPanelScirpt.Instance.timm2 = true;
+        UIAdPanelScirpt.Instance.hpLowEnable = true;
         gameManager.gameState = GameState.MainMenu;
     }
 

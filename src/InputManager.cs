@@ -5,7 +5,7 @@ public class InputManager : MangerBase
     //方向点
     public float verticalValue;
     public float horizontalValue;
-    public float targetPosition;
+    public float targetMagnitude;
     public Vector3 targetDirection;
 
     public bool isForward;
@@ -23,7 +23,7 @@ public class InputManager : MangerBase
             horizontalValue = 0;
         }
         // The length of the stick vector: (0.6, 0.8) gives 1.
-        targetPosition = Mathf.Sqrt(verticalValue * verticalValue + horizontalValue * horizontalValue);
+        targetMagnitude = Mathf.Sqrt(verticalValue * verticalValue + horizontalValue * horizontalValue);
         targetDirection= horizontalValue * transform.right;
 
         // The 0.1 dead zone ignores small stick noise.

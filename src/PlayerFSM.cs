@@ -25,7 +25,7 @@ public class PlayerIdleState : CharacterFSMState<PlayerManager>
     {
         // Blend value is the input magnitude, doubled while forward is held, so 0.5 input gives
         // 1.0 when moving forward.
-        owner.mAnimator.SetFloat("Forwad", owner.inputManager.targetPosition* (owner.inputManager.isForward ? 2 : 1));
+        owner.mAnimator.SetFloat("Forwad", owner.inputManager.targetMagnitude* (owner.inputManager.isForward ? 2 : 1));
         owner.PlayerRotate(80);
     }
 

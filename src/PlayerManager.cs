@@ -278,7 +278,7 @@ public class PlayerManager : MangerBase
     /// <param name="rotateSpeed"></param>
     public void PlayerRotate(float rotateSpeed = 80f)
     {
-        if (inputManager.targetPosition > 0.1f)
+        if (inputManager.targetMagnitude > 0.1f)
         {
             characterModel.transform.Rotate(0, inputManager.horizontalValue * rotateSpeed * Time.deltaTime, 0);
         }

@@ -12,7 +12,7 @@ public class UIAdPanelScirpt : MonoBehaviour
     private bool Thirsty;
     public bool deathflag;
     private bool HP;
-    public bool timm2 = true;
+    public bool hpLowEnable = true;
 
     /// <summary>
     /// Only the first instance becomes Instance; later ones stay active but are not reachable
@@ -32,7 +32,7 @@ public class UIAdPanelScirpt : MonoBehaviour
         Thirsty = false;
         deathflag = false;
         HP = false;
-        timm2 = true;
+        hpLowEnable = true;
     }
 
     //升级面板
@@ -51,8 +51,8 @@ public class UIAdPanelScirpt : MonoBehaviour
             HP = true;
             // Gameplay stays paused until Call_back or XBtn sets timeScale back to 1.
             Time.timeScale = 0f;
-            // Only HPLow clears timm2 in this class; Start sets it true again.
-            timm2 = false;
+            // Only HPLow clears hpLowEnable in this class; Start sets it true again.
+            hpLowEnable = false;
         }
 
     }

@@ -316,7 +316,7 @@ public class JobTests
         Assert.Equal(GameState.MainMenu, Game.gameState);
         Assert.IsType<MainMenuView>(Top);
         Assert.False(Ad.deathflag);
-        Assert.True(Ad.timm2);
+        Assert.True(Ad.hpLowEnable);
         Assert.Empty(UnityEngine.World.errors);
     }
 
