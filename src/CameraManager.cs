@@ -265,14 +265,12 @@ public class CameraManager : MangerBase
 
 
 /// <summary>
-/// Currently only runs the base Execute; the message name and body are read but not used.
+/// Currently only runs the base Execute.
 /// </summary>
 public class GameCommand : ControllerCommand
 {
     public override void Execute(IMessage message)
     {
         base.Execute(message);
-        string messageName = message.Name;
-        object messageBody = message.Body;
     }
 }

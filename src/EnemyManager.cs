@@ -183,10 +183,10 @@ public class EnemyManager : MangerBase
         switch (enemyType)
         {
             case EnemyType.Gentle:
-                transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation((playerModel.transform.position - transform.position)), rotateSpeed * Time.deltaTime);
+                transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(playerModel.transform.position - transform.position), rotateSpeed * Time.deltaTime);
                 break;
             case EnemyType.Invasive:
-                transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation((playerModel.transform.position - transform.position)), rotateSpeed * Time.deltaTime);
+                transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(playerModel.transform.position - transform.position), rotateSpeed * Time.deltaTime);
                 break;
         }
     }

@@ -127,7 +127,7 @@ public class GameManager : MangerBase
     public void PlayerRandomPosition()
     {
         // Throws if ENV/InitPoint has no children.
-        int index = UnityEngine.Random.Range(0, initPoints.Count);
+        int index = Random.Range(0, initPoints.Count);
         playerManager.playerObj.transform.position = initPoints[index];
         cameraManager.InitCameraPosition();
     }
@@ -145,8 +145,8 @@ public class GameManager : MangerBase
     public void RandomInsEnemy()
     {
         // With int arguments, Range returns 200 to 799.
-        float randomX = UnityEngine.Random.Range(200,800);
-        float randomZ = UnityEngine.Random.Range(200, 800);
+        float randomX = Random.Range(200,800);
+        float randomZ = Random.Range(200, 800);
         Vector3 origin = new Vector3(randomX, 100, randomZ);
 
         Vector3 down = transform.TransformDirection(Vector3.down);
@@ -170,7 +170,7 @@ public class GameManager : MangerBase
         {
             enemyPrefabs = Resources.LoadAll<GameObject>("Prefab/Enemy");
         }
-        GameObject enemy= GameObject.Instantiate(enemyPrefabs[UnityEngine.Random.Range(0, enemyPrefabs.Length)],pos, Quaternion.identity);
+        GameObject enemy= GameObject.Instantiate(enemyPrefabs[Random.Range(0, enemyPrefabs.Length)],pos, Quaternion.identity);
         enemy.transform.SetParent(enemyParent);
     }
 }

@@ -122,8 +122,7 @@ public class PlayerManager : MangerBase
         // Components are added at runtime here, not placed on the prefab.
         characterModel.AddComponent<PlayerAnimatorEvent>();
         pickupPointTrans = characterModel.transform.Find("PickupPoint");
-        PlayerTriggerEvent temp= playerObj.AddComponent<PlayerTriggerEvent>();
-        temp.playerManager= this;
+        playerObj.AddComponent<PlayerTriggerEvent>().playerManager= this;
     }
     /// <summary>
     /// 随着游戏开始而开始

@@ -8,8 +8,6 @@ public class StartUpCommand : ControllerCommand
     public override void Execute(IMessage message)
     {
         base.Execute(message);
-        string messageName = message.Name;
-        object messageBody = message.Body;
         //添加管理类
         facade.AddManager("UIManager", new UIManager());
         facade.AddManager<InputManager>("InputManager");

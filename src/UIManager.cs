@@ -14,7 +14,7 @@ public class UIManager
     public Dictionary<string, APanelViewBase> panelDict = new Dictionary<string, APanelViewBase>();
 
     public Stack<APanelViewBase> panelStack;
-    public UnityEngine.Transform uiRootView;
+    public Transform uiRootView;
     public bool isInit;
     public UIManager()
     {
@@ -108,7 +108,7 @@ public class UIManager
     public APanelViewBase LoadPanel<T>(string name) where T : APanelViewBase
     {
         // Prefab path is "UI/" plus the panel name; the component of type T is added, not found.
-        var go = UnityEngine.GameObject.Instantiate(Resources.Load<GameObject>(uiResourcePath + name));
+        var go = GameObject.Instantiate(Resources.Load<GameObject>(uiResourcePath + name));
         var panel = go.AddComponent<T>();
         go.transform.SetParent(uiRootView, false);
 

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Framework;
 
-public class View : Framework.Base, Framework.IView
+public class View : Base, IView
 {
 
     /// <summary>
