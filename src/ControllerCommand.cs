@@ -21,7 +21,7 @@ public class ControllerCommand : ICommand
     {
         get
         {
-            return facade.GetManager<GameManager>("GameManager");
+            return facade.GetManager<GameManager>(ManagerName.GameManager);
         }
     }
 

@@ -49,12 +49,12 @@ public class GamaPanelView : APanelViewBase
         get
         {
             List<string> MessageList = new List<string>();
-            MessageList.Add("PlayerMeetFood");
-            MessageList.Add("PlayerMeetWater");
-            MessageList.Add("PlayerLostTarger");
-            MessageList.Add("SetSliderValue");
-            MessageList.Add("SetRaycastBgState");
-            MessageList.Add("SetEmpiricalText");
+            MessageList.Add(GamaPanelViewNotiConst.PlayerMeetFood);
+            MessageList.Add(GamaPanelViewNotiConst.PlayerMeetWater);
+            MessageList.Add(GamaPanelViewNotiConst.PlayerLostTarget);
+            MessageList.Add(GamaPanelViewNotiConst.SetSliderValue);
+            MessageList.Add(GamaPanelViewNotiConst.SetRaycastBgState);
+            MessageList.Add(GamaPanelViewNotiConst.SetEmpiricalText);
             return MessageList;
         }
     }
@@ -103,19 +103,19 @@ public class GamaPanelView : APanelViewBase
         var body = message.Body;
         switch (name)
         {
-            case "PlayerMeetFood":
+            case GamaPanelViewNotiConst.PlayerMeetFood:
                 SetPickup_BTNState(true);
                 SetEat_SliderState(true);
                 break;
-            case "PlayerMeetWater":
+            case GamaPanelViewNotiConst.PlayerMeetWater:
                 SetDrinking_BTNState(true);
                 break;
-            case "PlayerLostTarger":
+            case GamaPanelViewNotiConst.PlayerLostTarget:
                 SetPickup_BTNState(false);
                 SetEat_SliderState(false) ;
                 SetDrinking_BTNState(false);
                 break;
-            case "SetSliderValue":
+            case GamaPanelViewNotiConst.SetSliderValue:
                 // The body is [slider name, value]. The value is unboxed, so it must be a boxed
                 // float and not a double or int. Arrays shorter than two are ignored.
                 var list1 = body as object[];
@@ -126,11 +126,11 @@ public class GamaPanelView : APanelViewBase
                     SetSliderValue(sliderStr, value);
                 }
                 break;
-            case "SetRaycastBgState":
+            case GamaPanelViewNotiConst.SetRaycastBgState:
                 // The body must be a boxed bool, or the cast throws.
                 SetRaycastBgState((bool)body);
                 break;
-            case "SetEmpiricalText":
+            case GamaPanelViewNotiConst.SetEmpiricalText:
                 var list2 = body as object[];
                 if (list2 != null && list2.Length > 1)
                 {

@@ -18,7 +18,7 @@ public class GamaPanelViewNotiConst //游戏
     /// <summary>
     /// 玩家失去注视
     /// </summary>
-    public const string PlayerLostTarger = "PlayerLostTarger";
+    public const string PlayerLostTarget = "PlayerLostTarget";
 
     /// <summary>
     /// 设置滑动条的值

@@ -71,7 +71,7 @@ public class GameManager : MangerBase
                 uiManager.PushPanel<GamaPanelView>("GamePanelView");
                 playerDataManager.InitPlayerProperty();
                 cameraManager.SetCameraState(CameraState.GameStart);
-                facade.SendMessageCommand("SetRaycastBgState", true);
+                facade.SendMessageCommand(GamaPanelViewNotiConst.SetRaycastBgState, true);
 
 
                 miniMapCircle.SetActive(true);
@@ -88,7 +88,7 @@ public class GameManager : MangerBase
                         RandomInsEnemy();
                     }
                 }
-                facade.SendMessageCommand("SetRaycastBgState", false);
+                facade.SendMessageCommand(GamaPanelViewNotiConst.SetRaycastBgState, false);
                 inputManager.inputEnable = true;
                 playerDataManager.SetInGame(true);
                 cameraManager.SetCameraState(CameraState.LookTarget);

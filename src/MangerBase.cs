@@ -19,7 +19,7 @@ public class MangerBase : Framework.Manager
     {
         get
         {
-            return facade.GetManager<InputManager>("InputManager");
+            return facade.GetManager<InputManager>(ManagerName.InputManager);
         }
     }
 
@@ -27,7 +27,7 @@ public class MangerBase : Framework.Manager
     {
         get
         {
-            return facade.GetManager<UIManager>("UIManager");
+            return facade.GetManager<UIManager>(ManagerName.UIManager);
         }
     }
 
@@ -38,14 +38,14 @@ public class MangerBase : Framework.Manager
     {
         get
         {
-            return facade.GetManager<PlayerManager>("PlayerManager");
+            return facade.GetManager<PlayerManager>(ManagerName.PlayerManager);
         }
     }
     public CameraManager cameraManager
     {
         get
         {
-            return facade.GetManager<CameraManager>("CameraManager");
+            return facade.GetManager<CameraManager>(ManagerName.CameraManager);
         }
     }
 
@@ -53,7 +53,7 @@ public class MangerBase : Framework.Manager
     {
         get
         {
-            return facade.GetManager<PlayerDataManager>("PlayerDataManager");
+            return facade.GetManager<PlayerDataManager>(ManagerName.PlayerDataManager);
         }
     }
 
@@ -62,7 +62,7 @@ public class MangerBase : Framework.Manager
     {
         get
         {
-            return facade.GetManager<GameManager>("GameManager");
+            return facade.GetManager<GameManager>(ManagerName.GameManager);
         }
     }
 
@@ -70,7 +70,7 @@ public class MangerBase : Framework.Manager
     {
         get
         {
-            return facade.GetManager<AudioManager>("AudioManager");
+            return facade.GetManager<AudioManager>(ManagerName.AudioManager);
         }
     }
 }

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class PlayerAnimatorEvent : MonoBehaviour
 {
-    public PlayerManager playerManager => MainFacade.Instance.GetManager<PlayerManager>("PlayerManager");
+    public PlayerManager playerManager => MainFacade.Instance.GetManager<PlayerManager>(ManagerName.PlayerManager);
 
     public void Start()
     {

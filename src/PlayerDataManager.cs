@@ -325,7 +325,7 @@ public class PlayerDataManager : MangerBase
         {
             Debug.Log("金钱不足！");
             uiManager.PushPanel<HintPanelView>("HintPanelView");
-            facade.SendMessageCommand("SetHitMessage", "没有足够的冒险点数购买此道具！");
+            facade.SendMessageCommand(HintPanelViewNotiConst.SetHitMessage, "没有足够的冒险点数购买此道具！");
             return;
         }
 
@@ -336,7 +336,7 @@ public class PlayerDataManager : MangerBase
 
             Debug.Log("已经达到上限！");
             uiManager.PushPanel<HintPanelView>("HintPanelView");
-            facade.SendMessageCommand("SetHitMessage", "已经达到上限！");
+            facade.SendMessageCommand(HintPanelViewNotiConst.SetHitMessage, "已经达到上限！");
             return;
         }
         // Cost is read again here, before the level goes up, so it matches the price checked
@@ -355,14 +355,14 @@ public class PlayerDataManager : MangerBase
         {
             Debug.Log("金钱不足！");
             uiManager.PushPanel<HintPanelView>("HintPanelView");
-            facade.SendMessageCommand("SetHitMessage", "没有足够的冒险点数购买此道具！");
+            facade.SendMessageCommand(HintPanelViewNotiConst.SetHitMessage, "没有足够的冒险点数购买此道具！");
             return;
         }
         if (playerData.attackUI == playerData.attackUI_Max)
         {
             Debug.Log("已经达到上限！");
             uiManager.PushPanel<HintPanelView>("HintPanelView");
-            facade.SendMessageCommand("SetHitMessage", "已经达到上限！");
+            facade.SendMessageCommand(HintPanelViewNotiConst.SetHitMessage, "已经达到上限！");
             return;
         }
         playerData.adventurePoints -= GetAttackPoints();
@@ -378,7 +378,7 @@ public class PlayerDataManager : MangerBase
         {
             Debug.Log("金钱不足！");
             uiManager.PushPanel<HintPanelView>("HintPanelView");
-            facade.SendMessageCommand("SetHitMessage", "没有足够的冒险点数购买此道具！");
+            facade.SendMessageCommand(HintPanelViewNotiConst.SetHitMessage, "没有足够的冒险点数购买此道具！");
             return;
         }
 
@@ -386,7 +386,7 @@ public class PlayerDataManager : MangerBase
         {
             Debug.Log("已经达到上限！");
             uiManager.PushPanel<HintPanelView>("HintPanelView");
-            facade.SendMessageCommand("SetHitMessage", "已经达到上限！");
+            facade.SendMessageCommand(HintPanelViewNotiConst.SetHitMessage, "已经达到上限！");
             return;
         }
         playerData.adventurePoints -= GetStaminaPoints();

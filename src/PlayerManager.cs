@@ -77,7 +77,7 @@ public class PlayerManager : MangerBase
         }
         else
         {
-            facade.SendMessageCommand(GamaPanelViewNotiConst.PlayerLostTarger);
+            facade.SendMessageCommand(GamaPanelViewNotiConst.PlayerLostTarget);
         }
         // Stored after the messages are sent, including null on trigger exit.
         _currentCollider = value;

@@ -9,15 +9,15 @@ public class StartUpCommand : ControllerCommand
     {
         base.Execute(message);
         //添加管理类
-        facade.AddManager("UIManager", new UIManager());
-        facade.AddManager<InputManager>("InputManager");
-        facade.AddManager<PlayerManager>("PlayerManager");
-        facade.AddManager<PlayerDataManager>("PlayerDataManager");
-        facade.AddManager<CameraManager>("CameraManager");
-        facade.AddManager<AudioManager>("AudioManager");
-        facade.AddManager<TimerManager>("TimerManager");
+        facade.AddManager(ManagerName.UIManager, new UIManager());
+        facade.AddManager<InputManager>(ManagerName.InputManager);
+        facade.AddManager<PlayerManager>(ManagerName.PlayerManager);
+        facade.AddManager<PlayerDataManager>(ManagerName.PlayerDataManager);
+        facade.AddManager<CameraManager>(ManagerName.CameraManager);
+        facade.AddManager<AudioManager>(ManagerName.AudioManager);
+        facade.AddManager<TimerManager>(ManagerName.TimerManager);
         // GameManager is registered last; its Start runs the MainMenu state, which uses the
         // managers above.
-        facade.AddManager<GameManager>("GameManager");
+        facade.AddManager<GameManager>(ManagerName.GameManager);
     }
 }

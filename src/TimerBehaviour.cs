@@ -40,7 +40,7 @@ public class TimerBehaviour
         get 
         {
             // Looked up through the facade on every access.
-            return facade.GetManager<TimerManager>("TimerManager");
+            return facade.GetManager<TimerManager>(ManagerName.TimerManager);
         }
     }
 

@@ -20,7 +20,7 @@ public class ViewBase : View
     {
         get
         {
-            return facade.GetManager<InputManager>("InputManager");
+            return facade.GetManager<InputManager>(ManagerName.InputManager);
         }
     }
 
@@ -28,7 +28,7 @@ public class ViewBase : View
     {
         get
         {
-            return facade.GetManager<UIManager>("UIManager");
+            return facade.GetManager<UIManager>(ManagerName.UIManager);
         }
     }
 
@@ -36,14 +36,14 @@ public class ViewBase : View
     {
         get
         {
-            return facade.GetManager<PlayerManager>("PlayerManager");
+            return facade.GetManager<PlayerManager>(ManagerName.PlayerManager);
         }
     }
     public CameraManager cameraManager
     {
         get
         {
-            return facade.GetManager<CameraManager>("CameraManager");
+            return facade.GetManager<CameraManager>(ManagerName.CameraManager);
         }
     }
 
@@ -51,7 +51,7 @@ public class ViewBase : View
     {
         get
         {
-            return facade.GetManager<PlayerDataManager>("PlayerDataManager");
+            return facade.GetManager<PlayerDataManager>(ManagerName.PlayerDataManager);
         }
     }
 
@@ -60,7 +60,7 @@ public class ViewBase : View
     {
         get
         {
-            return facade.GetManager<GameManager>("GameManager");
+            return facade.GetManager<GameManager>(ManagerName.GameManager);
         }
     }
 
@@ -68,7 +68,7 @@ public class ViewBase : View
     {
         get
         {
-            return facade.GetManager<AudioManager>("AudioManager");
+            return facade.GetManager<AudioManager>(ManagerName.AudioManager);
         }
     }
 }
