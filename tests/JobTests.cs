@@ -9,7 +9,7 @@ public class JobTests
     const string Start = "click MainMenuView/MainMenuPanel/Start_BTN", Skill = "GamePanelView/Skill/";
 
     [Fact]
-    public void J01_StartOpensTheMainMenu()
+    public void StartOpensTheMainMenu()
     {
         string printed = Out(() => Fresh.World());
         Assert.Contains("Sound: Menu-Music", printed);
@@ -25,7 +25,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J02_NewGameInitsThePanelAndStats()
+    public void NewGameInitsThePanelAndStats()
     {
         Fresh.World();
         string printed = Out(Start);
@@ -46,7 +46,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J03_IntroEndsInBattleAndEnemiesSpawn()
+    public void IntroEndsInBattleAndEnemiesSpawn()
     {
         Fresh.World();
         Do(Start, "wait 3");
@@ -75,7 +75,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J04_JoystickTurnsAndMovesThePlayer()
+    public void JoystickTurnsAndMovesThePlayer()
     {
         Battle();
         Transform player = Player.playerObj.transform, model = Player.characterModel.transform;
@@ -93,7 +93,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J05_DragOrbitsTheCameraThenItReturns()
+    public void DragOrbitsTheCameraThenItReturns()
     {
         Battle();
         Do("wait 1");
@@ -112,7 +112,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J06_JumpPlaysAndReturnsToIdle()
+    public void JumpPlaysAndReturnsToIdle()
     {
         Battle();
         Assert.Contains("Sound: Player-Jump", Out("click " + Skill + "Jump_BTN"));
@@ -124,7 +124,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J07_AttacksKillEnemiesAndLevelUp()
+    public void AttacksKillEnemiesAndLevelUp()
     {
         Battle();
         Transform init = Go("InitEnemyPosition/InitEnemy").transform;
@@ -159,7 +159,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J08_EnemiesIdleChaseAttackAndFall()
+    public void EnemiesIdleChaseAttackAndFall()
     {
         Fresh.World();
         Do(Start, "wait 0.5");
@@ -180,7 +180,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J09_DrainAndDeathEndTheGame()
+    public void DrainAndDeathEndTheGame()
     {
         Battle();
         float vp = Data.VP, thirsty = Data.Thirsty;
@@ -203,7 +203,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J10_HoldingEatEatsTheTouchedEnemy()
+    public void HoldingEatEatsTheTouchedEnemy()
     {
         Battle();
         Collider food = Player._currentCollider;
@@ -229,7 +229,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J11_PickupCarriesAndDiscardDrops()
+    public void PickupCarriesAndDiscardDrops()
     {
         Battle();
         Transform food = Player._currentCollider.transform, parent = food.parent;
@@ -243,7 +243,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J12_HoldingDrinkAtWaterRaisesVP()
+    public void HoldingDrinkAtWaterRaisesVP()
     {
         Battle();
         Do("stick 0 -1");
@@ -262,7 +262,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J13_TeleportMovesThePlayerThenCoolsDown()
+    public void TeleportMovesThePlayerThenCoolsDown()
     {
         Battle();
         Data.HP = 10000;
@@ -283,7 +283,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J14_PauseResumesOrReturnsToTheMenu()
+    public void PauseResumesOrReturnsToTheMenu()
     {
         Battle();
         Assert.Contains("Activity: ADShowNative", Out("click GamePanelView/Exit_BTN"));
@@ -300,7 +300,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J15_GameOverRestartsOrReturns()
+    public void GameOverRestartsOrReturns()
     {
         Battle();
         Data.SubStamina(100);
@@ -321,7 +321,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J16_LowStatAdsRewardOrClose()
+    public void LowStatAdsRewardOrClose()
     {
         Battle();
         Data.VP = 30.5f;
@@ -351,7 +351,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J17_UpgradesSpendPointsOrHint()
+    public void UpgradesSpendPointsOrHint()
     {
         Fresh.World();
         Data.playerData.adventurePoints = 300;
@@ -377,7 +377,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J18_AudioSlidersSetTheVolumes()
+    public void AudioSlidersSetTheVolumes()
     {
         Fresh.World();
         var audio = Manager<AudioManager>("AudioManager");
@@ -394,7 +394,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J19_ExitPanelCancelsOrQuitsAndSaves()
+    public void ExitPanelCancelsOrQuitsAndSaves()
     {
         Fresh.World();
         Do("click MainMenuView/MainMenuPanel/Exit_BTN");
@@ -410,7 +410,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J20_PlayerDataLoadsAndSavesBeforeAChange()
+    public void PlayerDataLoadsAndSavesBeforeAChange()
     {
         Save(JsonUtility.ToJson(new PlayerData { leve = 3, empirical = 2500, adventurePoints = 500 }));
         Fresh.World(keepPrefs: true);
@@ -428,7 +428,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J21_GameTimeCountsDownAndRemovesItself()
+    public void GameTimeCountsDownAndRemovesItself()
     {
         Fresh.World();
         Do(Start);
@@ -447,7 +447,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J22_MiniMapHelpers()
+    public void MiniMapHelpers()
     {
         Fresh.World();
         var rect = new GameObject("Rect").AddComponent<RectTransform>();
@@ -463,7 +463,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J23_AdBridgeCallsTheActivityAndSwallowsFailures()
+    public void AdBridgeCallsTheActivityAndSwallowsFailures()
     {
         Fresh.World();
         string printed = Out(() =>
